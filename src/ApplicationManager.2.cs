@@ -920,7 +920,7 @@ public partial class ApplicationManager : MonoBehaviour
             }
             else
             {
-                gobtrc1lne1ntr1.renderer.enabled = false;
+                gobtrc2lne1ntr1.renderer.enabled = false;
             }
         }
         else
@@ -931,7 +931,7 @@ public partial class ApplicationManager : MonoBehaviour
             }
             else
             {
-                gobtrc1lne1ntr1.renderer.enabled = true;
+                gobtrc2lne1ntr1.renderer.enabled = true;
             }
         }
         if (!blnSetFriend)
@@ -942,7 +942,7 @@ public partial class ApplicationManager : MonoBehaviour
             }
             else
             {
-                gobtrc1lne4frn1.renderer.enabled = false;
+                gobtrc2lne4frn1.renderer.enabled = false;
             }
         }
         else
@@ -953,7 +953,7 @@ public partial class ApplicationManager : MonoBehaviour
             }
             else
             {
-                gobtrc1lne4frn1.renderer.enabled = true;
+                gobtrc2lne4frn1.renderer.enabled = true;
             }
         }
     }

@@ -8,6 +8,393 @@ public partial class ApplicationManager : MonoBehaviour
     /// </summary>
     public static int intRaceState;
 
+    #region Scene References
+    public GameObject[] gobScreens;
+    public GameObject gobvhc1;
+    public GameObject gobvhc2;
+    public GameObject gobvhc3;
+    public GameObject gobvhc4;
+    public GameObject gobhlcp;
+    public GameObject gobrotor;
+    public GameObject gobwpblt;
+    public GameObject gobmc;
+    public GameObject gobrd;
+    public GameObject gobtrc1;
+    public GameObject gobtrc2;
+    public GameObject gobtrc1lne1vhc1;
+    public GameObject gobtrc1lne2vhc1;
+    public GameObject gobtrc1lne3vhc1;
+    public GameObject gobtrc1lne4vhc1;
+    public GameObject gobtrc2lne1vhc1;
+    public GameObject gobtrc2lne2vhc1;
+    public GameObject gobtrc2lne3vhc1;
+    public GameObject gobtrc2lne4vhc1;
+    public GameObject gobtrc1lne1amo1;
+    public GameObject gobtrc1lne4amo1;
+    public GameObject gobtrc2lne1amo1;
+    public GameObject gobtrc2lne4amo1;
+    public GameObject gobtrc1lne4ntr1;
+    public GameObject gobtrc2lne1ntr1;
+    public GameObject gobtrc1lne1frn1;
+    public GameObject gobtrc2lne4frn1;
+    #endregion
+
+    #region Sounds
+    public GameObject gobaudiosplashbt;
+    public GameObject gobaudiosplashpt;
+    public GameObject gobaudioracecountdown1;
+    public GameObject gobaudioracecountdown2;
+    public GameObject gobaudioracecountdown3;
+    public GameObject gobaudioracevhcl1snd;
+    public GameObject gobaudioracevhcl2snd;
+    public GameObject gobaudioracevhcl3snd;
+    public GameObject gobaudioracevhcl4snd;
+    public GameObject gobaudioracevhclhlcsnd;
+    public GameObject gobaudioracevhcljdwnsnd;
+    public GameObject gobaudioraceweaponf;
+    public GameObject gobaudioracedlevlwarn;
+    public GameObject gobaudioroadobjntro;
+    public GameObject gobaudiocheaterf;
+    public GameObject gobaudiocheatern;
+    public GameObject gobaudiocheaterr;
+    #endregion
+
+    #region Textures and Terrain Sets
+    public Texture RaceExhaust;
+    public Texture RaceExhaustNitro;
+    public Texture RaceBullet;
+    public Texture RaceBulletFriend;
+
+    [System.Serializable]
+    public class clsTerrainObjects
+    {
+        public GameObject TerrainObject;
+    }
+
+    public clsTerrainObjects[] TerrainObjectsHighway;
+    public clsTerrainObjects[] TerrainObjectsDesert;
+    public clsTerrainObjects[] TerrainObjectsJungle;
+    public clsTerrainObjects[] TerrainObjectsCity;
+    public clsTerrainObjects[] SelectedTerrainObjects;
+    #endregion
+
+    #region Settings
+    public float fltVehicle1Speed = 100;
+    public float fltVehicle2Speed = 110;
+    public float fltVehicle3Speed = 120;
+    public float fltVehicle4Speed = 130;
+    public float fltVehicle1TurnSpeed = 8;
+    public float fltVehicle2TurnSpeed = 8;
+    public float fltVehicle3TurnSpeed = 8;
+    public float fltVehicle4TurnSpeed = 8;
+    public float fltVehicle1TurnAngle = 10;
+    public float fltVehicle2TurnAngle = 10;
+    public float fltVehicle3TurnAngle = 10;
+    public float fltVehicle4TurnAngle = 10;
+    public float fltVehicle1TiltAngle = 5;
+    public float fltVehicle2TiltAngle = 5;
+    public float fltVehicle3TiltAngle = 5;
+    public float fltVehicle4TiltAngle = 5;
+    public float fltVehicle1JumpHeight = 0.5f;
+    public float fltVehicle2JumpHeight = 0.5f;
+    public float fltVehicle3JumpHeight = 0.5f;
+    public float fltVehicle4JumpHeight = 0.5f;
+    public float fltNitroPowerBoostX = 2;
+    public float fltNitroDuration = 12;
+    public float fltTrackLengthTime = 90;
+    public int intTrackLength = 5;
+    public float fltTerrainObjectsGap = 1;
+    public float fltRoadUpperEdge = 36;
+    public float fltRoadLowerEdge = -36;
+    public int intRechargeOfAmmo = 10;
+    public int intRechargeOfFuel = 10;
+    public int intRechargeOfShield = 3;
+    public int intDangerLevelOfFuel = 4;
+    public int intSuperDangerLevel = 2;
+    public int intRaceDifficultyLevel = 1;
+    public static float fltFriendTime = 10;
+    public static float fltFriendInOutTime = 1.5f;
+
+    /// <summary>
+    /// The paid build's flag: false in this build.
+    /// </summary>
+    public static bool IsPaidVersion;
+    #endregion
+
+    #region Runtime State
+    public static float fltFriendTimer;
+    public static bool blnFriendIsActive;
+    public int intGameState;
+    public int intPlayer = 1;
+    public int intTrack = 1;
+    public int intVehicle = 1;
+    public int intWeapon = 1;
+    public float fltSpeed;
+    public float fltTime;
+    public int intDistance;
+    public int intFuel;
+    public int intAmmo;
+    public int intShield;
+    public float fltNitroTimer;
+    public float fltHelicopterY;
+    public float fltLetRaceEndInXSeconds;
+    public float fltSpeedAtRaceEnd;
+    public bool blnRaceEndWithWin;
+    public bool blnConfirmationDialogBoxIsActive;
+    public float fltMessageLineTimer = 3;
+    public string strMessageLine1 = string.Empty;
+    public string strMessageLine2 = string.Empty;
+    public bool blnShakeCam;
+    public Vector3 vc3CamNeutralPosition;
+    public float fltFingerID0Movement;
+    public float fltFingerID0Duration;
+    public int intVehicleJump;
+    public float fltVehicleJumpPower;
+    public float fltVehicleY;
+    public float fltVehicleTopSpeed;
+    public float fltVehicleTurnSpeed;
+    public float fltVehicleTurnAngle;
+    public float fltVehicleTiltAngle;
+    public float fltVehicleJumpHeight;
+    public Quaternion quaVehicleQuaternion;
+    public Quaternion quaVehicle1Quaternion;
+    public Quaternion quaVehicle2Quaternion;
+    public Quaternion quaVehicle3Quaternion;
+    public Quaternion quaVehicle4Quaternion;
+    public Vector2 RoadOffset;
+    public bool blnTrack1InSetting;
+    public bool blnTrack2InSetting;
+    public bool blnSetNitroOnTrack;
+    public bool blnSetFriendOnTrack;
+    public float fltTrack1Lane1Vehicle1Speed;
+    public float fltTrack1Lane2Vehicle1Speed;
+    public float fltTrack1Lane3Vehicle1Speed;
+    public float fltTrack1Lane4Vehicle1Speed;
+    public float fltTrack2Lane1Vehicle1Speed;
+    public float fltTrack2Lane2Vehicle1Speed;
+    public float fltTrack2Lane3Vehicle1Speed;
+    public float fltTrack2Lane4Vehicle1Speed;
+    public Vector3 vc3Track1Lane1Ammo1;
+    public Vector3 vc3Track1Lane4Ammo1;
+    public Vector3 vc3Track2Lane1Ammo1;
+    public Vector3 vc3Track2Lane4Ammo1;
+    public GameObject gobVehicle;
+    public GameObject gobVehicleSound;
+    public GameObject gobVehicleTemp;
+    #endregion
+
+    void Start()
+    {
+        // The ammo pickups are moved back to these local positions each time a track is set.
+        vc3Track1Lane1Ammo1 = gobtrc1lne1amo1.transform.localPosition;
+        vc3Track1Lane4Ammo1 = gobtrc1lne4amo1.transform.localPosition;
+        vc3Track2Lane1Ammo1 = gobtrc2lne1amo1.transform.localPosition;
+        vc3Track2Lane4Ammo1 = gobtrc2lne4amo1.transform.localPosition;
+        fltHelicopterY = gobhlcp.transform.position.y;
+        quaVehicle1Quaternion = gobvhc1.transform.rotation;
+        quaVehicle2Quaternion = gobvhc2.transform.rotation;
+        quaVehicle3Quaternion = gobvhc3.transform.rotation;
+        quaVehicle4Quaternion = gobvhc4.transform.rotation;
+
+        intGameState = 0;
+        GamePlay();
+    }
+
+    /// <summary>
+    /// Message lines are drawn for 3 seconds after fltMessageLineTimer is reset to 0.
+    /// </summary>
+    void LateUpdate()
+    {
+        fltMessageLineTimer += Time.deltaTime;
+    }
+
+    void OnGUI()
+    {
+        if (fltMessageLineTimer < 3)
+        {
+            GUI.Label(new Rect(10, 10, Screen.width - 20, 30), strMessageLine1);
+            GUI.Label(new Rect(10, 40, Screen.width - 20, 30), strMessageLine2);
+        }
+    }
+
+    /// <summary>
+    /// Shows only the screen of intGameState and plays or starts what that state and, in the race,
+    /// intRaceState begin with.
+    /// </summary>
+    private void GamePlay()
+    {
+        for (int i = 0; i < gobScreens.Length; i++)
+        {
+            gobScreens[i].SetActive(i == intGameState);
+        }
+        ReportScreen("Screen " + gobScreens[intGameState].name);
+
+        if (intGameState == 0)
+        {
+            gobaudiosplashbt.audio.Play();
+        }
+        else if (intGameState == 1)
+        {
+            gobaudiosplashpt.audio.Play();
+        }
+        else if (intGameState == 7)
+        {
+            if (intRaceState == 0)
+            {
+                #region Race Set Up
+                // The counters are set first, because SetTrack offers pickups by them.
+                fltSpeed = 0;
+                fltTime = 0;
+                intDistance = 0;
+                fltNitroTimer = 0;
+                fltLetRaceEndInXSeconds = 0;
+                intAmmo = intRechargeOfAmmo;
+                intFuel = intRechargeOfFuel;
+                intShield = intRechargeOfShield;
+
+                MakeVehicleAndPlayerVisible();
+                GetVehicleInfo();
+                SelectedTerrainObjects = GetSelectedTerrainObjects();
+                FillTerrainObjectsForFirstTime();
+                SetTrack(1, false, false, false, false);
+                SetTrack(2, true, true, false, false);
+                // Track 1 starts under the vehicle, track 2 right behind it.
+                gobtrc1.transform.position = new Vector3(gobtrc1.transform.position.x, gobtrc1.transform.position.y, -36);
+                ApplyTextureByTag("Exhaust", RaceExhaust);
+                #endregion
+
+                gobaudioracecountdown1.audio.Play();
+            }
+            else if (intRaceState == 1)
+            {
+                gobaudioracecountdown2.audio.Play();
+            }
+            else if (intRaceState == 2)
+            {
+                gobaudioracecountdown3.audio.Play();
+            }
+            else if (intRaceState == 3)
+            {
+                gobVehicleSound.audio.loop = true;
+                gobVehicleSound.audio.Play();
+            }
+            else if (intRaceState == 5 || intRaceState == 6)
+            {
+                #region Race Result
+                gobVehicleSound.audio.Stop();
+                fltMessageLineTimer = 0;
+                strMessageLine1 = "Race over...";
+                strMessageLine2 = (intRaceState == 6) ? "You WIN!" : "You LOSE!";
+                ReportScreen(((intRaceState == 6) ? "WIN" : "LOSE") + " With P " + intPlayer + " T " + intTrack + " V " + intVehicle + " W " + intWeapon);
+
+                intGameState = 2;
+                GamePlay();
+                #endregion
+            }
+        }
+    }
+
+    /// <summary>
+    /// Each button is named for its choice: ButtonPlay, then ButtonPlayerN, ButtonTrackN,
+    /// ButtonVehicleN and ButtonWeaponN. The weapon choice starts the race.
+    /// </summary>
+    private void ExecuteMouseClick(string strButtonName)
+    {
+        if (strButtonName == "ButtonPlay")
+        {
+            intGameState = 3;
+        }
+        else if (strButtonName.StartsWith("ButtonPlayer"))
+        {
+            intPlayer = int.Parse(strButtonName.Substring("ButtonPlayer".Length));
+            intGameState = 4;
+        }
+        else if (strButtonName.StartsWith("ButtonTrack"))
+        {
+            intTrack = int.Parse(strButtonName.Substring("ButtonTrack".Length));
+            intGameState = 5;
+        }
+        else if (strButtonName.StartsWith("ButtonVehicle"))
+        {
+            intVehicle = int.Parse(strButtonName.Substring("ButtonVehicle".Length));
+            intGameState = 6;
+        }
+        else if (strButtonName.StartsWith("ButtonWeapon"))
+        {
+            intWeapon = int.Parse(strButtonName.Substring("ButtonWeapon".Length));
+            intGameState = 7;
+            intRaceState = 0;
+        }
+        else
+        {
+            return;
+        }
+        GamePlay();
+    }
+
+    /// <summary>
+    /// Starts the end of the race: speed falls to zero over fltInXSeconds, then Update ends it.
+    /// </summary>
+    private void LetRaceEnd(bool blnWin, float fltInXSeconds)
+    {
+        blnRaceEndWithWin = blnWin;
+        fltSpeedAtRaceEnd = fltSpeed;
+        fltLetRaceEndInXSeconds = fltInXSeconds;
+    }
+
+    private void PlayWarningSound(bool blnPlay)
+    {
+        if (blnPlay)
+        {
+            gobaudioracedlevlwarn.audio.loop = true;
+
+            if (!gobaudioracedlevlwarn.audio.isPlaying)
+            {
+                gobaudioracedlevlwarn.audio.Play();
+            }
+        }
+        else
+        {
+            gobaudioracedlevlwarn.audio.Stop();
+        }
+    }
+
+    private void ApplyTextureByTag(string strTag, Texture txrTexture)
+    {
+        foreach (GameObject gobTagged in GameObject.FindGameObjectsWithTag(strTag))
+        {
+            gobTagged.renderer.material.mainTexture = txrTexture;
+        }
+    }
+
+    /// <summary>
+    /// SetTrack shows and hides a lane's vehicle by the renderers of its children.
+    /// </summary>
+    private bool IsVehicleVisible(int intTrackNo, int intLaneNo)
+    {
+        foreach (Transform child in GameObject.Find("Track" + intTrackNo.ToString() + "Lane" + intLaneNo.ToString() + "Vehicle1").transform)
+        {
+            if (child.gameObject.renderer && child.gameObject.renderer.enabled)
+            {
+                return true;
+            }
+        }
+        return false;
+    }
+
+    /// <summary>
+    /// The device's haptic feedback; the effect number names the touch that caused it.
+    /// </summary>
+    private void PlayTouchEffect(int intEffect)
+    {
+        Handheld.Vibrate();
+    }
+
+    private void ReportScreen(string strScreen)
+    {
+        Debug.Log(strScreen);
+    }
+
     void Update()
     {
         #region Input.GetKey
