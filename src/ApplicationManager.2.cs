@@ -398,9 +398,8 @@ public partial class ApplicationManager : MonoBehaviour
         float fltTerrainObjectToSetRight = fltTerrainObjectToSet;
         while (fltTerrainObjectToSet > 0)
         {
-            // Int Random.Range excludes the maximum, so indices run from 1 to Length-1 and element
-            // 0 is never chosen here.
-            intRndIndex = UnityEngine.Random.Range(1, intSelectedTerrainObjectsQty);
+            // Int Random.Range excludes the maximum, so indices run from 0 to Length-1.
+            intRndIndex = UnityEngine.Random.Range(0, intSelectedTerrainObjectsQty);
             fltObjectLimitLeft = (SelectedTerrainObjects[intRndIndex].TerrainObject.transform.position.x + (SelectedTerrainObjects[intRndIndex].TerrainObject.renderer.bounds.size.x / 2));
             fltObjectLimitRight = (SelectedTerrainObjects[intRndIndex].TerrainObject.transform.position.x - (SelectedTerrainObjects[intRndIndex].TerrainObject.renderer.bounds.size.x / 2));
             // An object counts as already placed when its larger-x edge lies in -10..-7 (left
@@ -428,7 +427,7 @@ public partial class ApplicationManager : MonoBehaviour
         }
         while (fltTerrainObjectToSetRight > 0)
         {
-            intRndIndex = UnityEngine.Random.Range(1, intSelectedTerrainObjectsQty);
+            intRndIndex = UnityEngine.Random.Range(0, intSelectedTerrainObjectsQty);
             fltObjectLimitLeft = (SelectedTerrainObjects[intRndIndex].TerrainObject.transform.position.x + (SelectedTerrainObjects[intRndIndex].TerrainObject.renderer.bounds.size.x / 2));
             fltObjectLimitRight = (SelectedTerrainObjects[intRndIndex].TerrainObject.transform.position.x - (SelectedTerrainObjects[intRndIndex].TerrainObject.renderer.bounds.size.x / 2));
             if (((fltObjectLimitLeft >= -10) && (fltObjectLimitLeft <= -7)) || ((fltObjectLimitRight >= 7) && (fltObjectLimitRight <= 10)))
@@ -490,10 +489,9 @@ public partial class ApplicationManager : MonoBehaviour
         {
             fltTerrainObjectLimitLeft = TerrainObjectsTemp.TerrainObject.transform.position.x + TerrainObjectsTemp.TerrainObject.renderer.bounds.size.x / 2;
             fltTerrainObjectLimitRight = TerrainObjectsTemp.TerrainObject.transform.position.x - TerrainObjectsTemp.TerrainObject.renderer.bounds.size.x / 2;
-            // The extent past the centre is taken from the x size here, not the z size, plus half
-            // the configured gap. A lane is busy while any object in its band reaches above the
-            // road top edge.
-            fltTerrainObjectPosZ = TerrainObjectsTemp.TerrainObject.transform.position.z + TerrainObjectsTemp.TerrainObject.renderer.bounds.size.x / 2 + fltTerrainObjectsGap / 2;
+            // The extent past the centre is half the z size (the depth), plus half the configured
+            // gap. A lane is busy while any object in its band reaches above the road top edge.
+            fltTerrainObjectPosZ = TerrainObjectsTemp.TerrainObject.transform.position.z + TerrainObjectsTemp.TerrainObject.renderer.bounds.size.z / 2 + fltTerrainObjectsGap / 2;
             if (blnIsLeftLaneOrViceVersa == true) //When the LaneAvailable function gets true mean that it 's checking the left lane, otherwise the right lane is being checked.
             {
                 if ((fltTerrainObjectPosZ > fltRoadTopEdge) && ((fltTerrainObjectLimitLeft >= -10) && (fltTerrainObjectLimitLeft <= -7)))
@@ -847,7 +845,7 @@ public partial class ApplicationManager : MonoBehaviour
             strLaneCoinNameTemp = strTrackNo + "Lane" + i.ToString() + "Vehicle1";
             gobVehicleTemp = GameObject.Find(strLaneCoinNameTemp).gameObject;
 
-            if (UnityEngine.Random.Range(1, 2) == 1)  //Direction of Vehicle 
+            if (UnityEngine.Random.Range(1, 3) == 1)  //Direction of Vehicle 
             {
                 // GetVehicleSpeed and SetVehiclesSpeedForTrack key on these two local z values, 69
                 // and 33. Changing one means changing it there too.

@@ -1088,7 +1088,8 @@ public partial class ApplicationManager : MonoBehaviour
                         intVehicleJump = 0;
                         gobaudioracevhcljdwnsnd.audio.Play();
 
-                        gobVehicle.transform.position = gobVehicle.transform.position + new Vector3(0, fltVehicleY, 0);
+                        gobVehicle.transform.position = new Vector3(gobVehicle.transform.position.x, fltVehicleY, gobVehicle.transform.position.z);
+                        blnShakeCam = true;
                     }
                     else
                     {
