@@ -1,6 +1,7 @@
 // Each test loads the example's scene afresh and drives it through the example's frames and typed
 // commands. The engine's state is static, so the tests run one at a time.
 using System;
+using System.IO;
 using System.Reflection;
 using Xunit;
 
@@ -9,10 +10,12 @@ using Xunit;
 public abstract class GameTest : IDisposable
 {
     protected readonly ApplicationManager m;
+    protected readonly StringWriter log = new StringWriter();
 
     protected GameTest()
     {
         Dispose();
+        Console.SetOut(log);
         UnityEngine.Random.seed = 7;
         m = Host.Build();
     }
