@@ -535,7 +535,8 @@ public partial class ApplicationManager : MonoBehaviour
         }
         // The first pass counted the free objects, those in neither side band. When the running
         // count reaches that total, the current object is the last free one in array order and is
-        // placed. With no free objects, nothing moves and false is returned.
+        // placed; each earlier free one is placed on an even coin flip. With no free objects,
+        // nothing moves and false is returned.
         int intFreeObject = 0;
         if (intFreeObjectsNo > 0)
         {
@@ -572,7 +573,7 @@ public partial class ApplicationManager : MonoBehaviour
                     }
                     else
                     {
-                        if (UnityEngine.Random.Range(0, 1) == 1)
+                        if (UnityEngine.Random.Range(0, 2) == 1)
                         {
                             int intTerrainObjectBoundary = UnityEngine.Random.Range(1, 30);
                             if (blnIsLeftLaneOrViceVersa == true)
