@@ -18,7 +18,7 @@ public partial class ApplicationManager : MonoBehaviour
             gobvhc2.transform.position = new Vector3(0, 0, 1000);
             gobvhc3.transform.position = new Vector3(0, 0, 1000);
             gobvhc4.transform.position = new Vector3(0, 0, 1000);
-            gobVehicle = gobvhc1.gameObject;
+            gobVehicle = gobvhc1;
         }
         else if (intVehicle == 2)
         {
@@ -26,7 +26,7 @@ public partial class ApplicationManager : MonoBehaviour
             gobvhc2.transform.position = new Vector3(0, 0.1627188f, -27.55072f);
             gobvhc3.transform.position = new Vector3(0, 0, 1000);
             gobvhc4.transform.position = new Vector3(0, 0, 1000);
-            gobVehicle = gobvhc2.gameObject;
+            gobVehicle = gobvhc2;
         }
         else if (intVehicle == 3)
         {
@@ -34,7 +34,7 @@ public partial class ApplicationManager : MonoBehaviour
             gobvhc2.transform.position = new Vector3(0, 0, 1000);
             gobvhc3.transform.position = new Vector3(0, 0.1409826f, -27.58717f);
             gobvhc4.transform.position = new Vector3(0, 0, 1000);
-            gobVehicle = gobvhc3.gameObject;
+            gobVehicle = gobvhc3;
         }
         else if (intVehicle == 4)
         {
@@ -42,7 +42,7 @@ public partial class ApplicationManager : MonoBehaviour
             gobvhc2.transform.position = new Vector3(0, 0, 1000);
             gobvhc3.transform.position = new Vector3(0, 0, 1000);
             gobvhc4.transform.position = new Vector3(0, 0.1295586f, -27.50513f);
-            gobVehicle = gobvhc4.gameObject;
+            gobVehicle = gobvhc4;
         }
         // The resting height is read after placement, so it belongs to the vehicle just chosen.
         // Jump state restarts at 0.
@@ -55,7 +55,7 @@ public partial class ApplicationManager : MonoBehaviour
         // Values outside 1..4 fall back to vehicle 1.
         if (intVehicle == 1)
         {
-            gobVehicleSound = gobaudioracevhcl1snd.gameObject;
+            gobVehicleSound = gobaudioracevhcl1snd;
             fltVehicleTopSpeed = fltVehicle1Speed;
             fltVehicleTurnSpeed = fltVehicle1TurnSpeed;
             quaVehicleQuaternion = quaVehicle1Quaternion;
@@ -65,7 +65,7 @@ public partial class ApplicationManager : MonoBehaviour
         }
         else if (intVehicle == 2)
         {
-            gobVehicleSound = gobaudioracevhcl2snd.gameObject;
+            gobVehicleSound = gobaudioracevhcl2snd;
             fltVehicleTopSpeed = fltVehicle2Speed;
             fltVehicleTurnSpeed = fltVehicle2TurnSpeed;
             quaVehicleQuaternion = quaVehicle2Quaternion;
@@ -75,7 +75,7 @@ public partial class ApplicationManager : MonoBehaviour
         }
         else if (intVehicle == 3)
         {
-            gobVehicleSound = gobaudioracevhcl3snd.gameObject;
+            gobVehicleSound = gobaudioracevhcl3snd;
             fltVehicleTopSpeed = fltVehicle3Speed;
             fltVehicleTurnSpeed = fltVehicle3TurnSpeed;
             quaVehicleQuaternion = quaVehicle3Quaternion;
@@ -85,7 +85,7 @@ public partial class ApplicationManager : MonoBehaviour
         }
         else if (intVehicle == 4)
         {
-            gobVehicleSound = gobaudioracevhcl4snd.gameObject;
+            gobVehicleSound = gobaudioracevhcl4snd;
             fltVehicleTopSpeed = fltVehicle4Speed;
             fltVehicleTurnSpeed = fltVehicle4TurnSpeed;
             quaVehicleQuaternion = quaVehicle4Quaternion;
@@ -95,7 +95,7 @@ public partial class ApplicationManager : MonoBehaviour
         }
         else
         {
-            gobVehicleSound = gobaudioracevhcl1snd.gameObject;
+            gobVehicleSound = gobaudioracevhcl1snd;
             fltVehicleTopSpeed = fltVehicle1Speed;
             fltVehicleTurnSpeed = fltVehicle1TurnSpeed;
             quaVehicleQuaternion = quaVehicle1Quaternion;
@@ -690,11 +690,11 @@ public partial class ApplicationManager : MonoBehaviour
         //Move the new track specific track to its new position
         if (intTrackNo == 1)
         {
-            gobtrc1.transform.position = new Vector3(gobtrc1.transform.position.x, gobtrc1.transform.position.y, ((float)36.0));
+            gobtrc1.transform.position = new Vector3(gobtrc1.transform.position.x, gobtrc1.transform.position.y, 36);
         }
         else
         {
-            gobtrc2.transform.position = new Vector3(gobtrc2.transform.position.x, gobtrc2.transform.position.y, ((float)36.0));
+            gobtrc2.transform.position = new Vector3(gobtrc2.transform.position.x, gobtrc2.transform.position.y, 36);
         }
 
         string strLaneCoinNameTemp;
@@ -844,7 +844,7 @@ public partial class ApplicationManager : MonoBehaviour
             }
             //Show or hide Vehicles 
             strLaneCoinNameTemp = strTrackNo + "Lane" + i.ToString() + "Vehicle1";
-            gobVehicleTemp = GameObject.Find(strLaneCoinNameTemp).gameObject;
+            gobVehicleTemp = GameObject.Find(strLaneCoinNameTemp);
 
             if (UnityEngine.Random.Range(1, 3) == 1)  //Direction of Vehicle 
             {
@@ -1006,23 +1006,23 @@ public partial class ApplicationManager : MonoBehaviour
             }
             if (fltStep == 1)
             {
-                fltSpeed = (float)((20.0) / (float)240.0);
+                fltSpeed = 20f / 240f;
             }
             else if (fltStep == 2)
             {
-                fltSpeed = (float)((50.0) / (float)210.0);
+                fltSpeed = 50f / 210f;
             }
             else if (fltStep == 3)
             {
-                fltSpeed = (float)((80.0) / (float)180.0);
+                fltSpeed = 80f / 180f;
             }
             else if (fltStep == 4)
             {
-                fltSpeed = (float)((110.0) / (float)150.0);
+                fltSpeed = 110f / 150f;
             }
             else if (fltStep == 5)
             {
-                fltSpeed = (float)((140.0) / (float)120.0);
+                fltSpeed = 140f / 120f;
             }
         }
         else if (fltVehiclePositionz == 33)
@@ -1039,15 +1039,15 @@ public partial class ApplicationManager : MonoBehaviour
             }
             if (fltStep == 1)
             {
-                fltSpeed = (float)((10.0) / (float)90.0);
+                fltSpeed = 10f / 90f;
             }
             else if (fltStep == 2)
             {
-                fltSpeed = (float)((30.0) / (float)90.0);
+                fltSpeed = 30f / 90f;
             }
             else if (fltStep == 3)
             {
-                fltSpeed = (float)((60.0) / (float)90.0);
+                fltSpeed = 60f / 90f;
             }
         }
         else
