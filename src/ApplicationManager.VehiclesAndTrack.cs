@@ -383,20 +383,20 @@ public partial class ApplicationManager : MonoBehaviour
         // track does not stay in the side bands.
         MoveAllTerrainObjectsOutOfTerrain();
         //SelectedTerrainObjects hold all related terrain objects 
-        float fltTerrainObjectToSet = (gobrd.transform.renderer.bounds.size.z);
+        float fltTerrainLengthToSet = (gobrd.transform.renderer.bounds.size.z);
         int intSelectedTerrainObjectsQty = SelectedTerrainObjects.Length;
 
         int intRndIndex;
         float fltObjectLimitLeft;
         float fltObjectLimitRight;
-        float fltObjectToSetLeftPx;
+        float fltObjectToSetX;
         float fltObjectToSetY;
         float fltObjectGap;
         float fltObjectToSetNewZ;
         // Both sides are filled over the same road length, measured from the road renderer's
         // depth.
-        float fltTerrainObjectToSetRight = fltTerrainObjectToSet;
-        while (fltTerrainObjectToSet > 0)
+        float fltTerrainLengthToSetRight = fltTerrainLengthToSet;
+        while (fltTerrainLengthToSet > 0)
         {
             // Int Random.Range excludes the maximum, so indices run from 0 to Length-1.
             intRndIndex = UnityEngine.Random.Range(0, intSelectedTerrainObjectsQty);
@@ -410,22 +410,22 @@ public partial class ApplicationManager : MonoBehaviour
             {
                 continue;
             }
-            int fltObjectToSetLeftBoundary = UnityEngine.Random.Range(1, 30);
+            int intObjectToSetLeftBoundary = UnityEngine.Random.Range(1, 30);
             // Random.Range with int arguments excludes the upper bound, so the boundary is 1..29
             // and integer division by 10 gives 0, 1 or 2. The object's inner edge therefore lands
             // at -10, -9 or -8. For example, 25 / 10 = 2 puts the edge at -8, since half the width
             // is subtracted from the centre.
-            fltObjectToSetLeftPx = (-10 + fltObjectToSetLeftBoundary / 10 - SelectedTerrainObjects[intRndIndex].TerrainObject.renderer.bounds.size.x / 2);
+            fltObjectToSetX = (-10 + intObjectToSetLeftBoundary / 10 - SelectedTerrainObjects[intRndIndex].TerrainObject.renderer.bounds.size.x / 2);
             fltObjectToSetY = SelectedTerrainObjects[intRndIndex].TerrainObject.transform.position.y;
             fltObjectGap = SelectedTerrainObjects[intRndIndex].TerrainObject.renderer.bounds.size.z + fltTerrainObjectsGap;
             // Objects are stacked upward from the road's lower end. Each takes its depth plus
             // fltTerrainObjectsGap, centred in that slot, and the remaining length shrinks by the
             // same amount until the whole road length is covered.
-            fltObjectToSetNewZ = fltRoadUpperEdge - fltTerrainObjectToSet + fltObjectGap / 2;
-            SelectedTerrainObjects[intRndIndex].TerrainObject.transform.position = new Vector3(fltObjectToSetLeftPx, fltObjectToSetY, fltObjectToSetNewZ);
-            fltTerrainObjectToSet -= (fltObjectGap);
+            fltObjectToSetNewZ = fltRoadUpperEdge - fltTerrainLengthToSet + fltObjectGap / 2;
+            SelectedTerrainObjects[intRndIndex].TerrainObject.transform.position = new Vector3(fltObjectToSetX, fltObjectToSetY, fltObjectToSetNewZ);
+            fltTerrainLengthToSet -= (fltObjectGap);
         }
-        while (fltTerrainObjectToSetRight > 0)
+        while (fltTerrainLengthToSetRight > 0)
         {
             intRndIndex = UnityEngine.Random.Range(0, intSelectedTerrainObjectsQty);
             fltObjectLimitLeft = (SelectedTerrainObjects[intRndIndex].TerrainObject.transform.position.x + (SelectedTerrainObjects[intRndIndex].TerrainObject.renderer.bounds.size.x / 2));
@@ -434,15 +434,15 @@ public partial class ApplicationManager : MonoBehaviour
             {
                 continue;
             }
-            int fltObjectToSetRightBoundary = UnityEngine.Random.Range(1, 30);
+            int intObjectToSetRightBoundary = UnityEngine.Random.Range(1, 30);
             // The mirror of the left side: the inner edge lands at 10, 9 or 8. That keeps the
             // object's smaller-x edge inside the 7..10 band that the free/busy tests look for.
-            fltObjectToSetLeftPx = (10 - fltObjectToSetRightBoundary / 10 + SelectedTerrainObjects[intRndIndex].TerrainObject.renderer.bounds.size.x / 2);
+            fltObjectToSetX = (10 - intObjectToSetRightBoundary / 10 + SelectedTerrainObjects[intRndIndex].TerrainObject.renderer.bounds.size.x / 2);
             fltObjectToSetY = SelectedTerrainObjects[intRndIndex].TerrainObject.transform.position.y;
             fltObjectGap = SelectedTerrainObjects[intRndIndex].TerrainObject.renderer.bounds.size.z + fltTerrainObjectsGap;
-            fltObjectToSetNewZ = fltRoadUpperEdge - fltTerrainObjectToSetRight + fltObjectGap / 2;
-            SelectedTerrainObjects[intRndIndex].TerrainObject.transform.position = new Vector3(fltObjectToSetLeftPx, fltObjectToSetY, fltObjectToSetNewZ);
-            fltTerrainObjectToSetRight -= (fltObjectGap);
+            fltObjectToSetNewZ = fltRoadUpperEdge - fltTerrainLengthToSetRight + fltObjectGap / 2;
+            SelectedTerrainObjects[intRndIndex].TerrainObject.transform.position = new Vector3(fltObjectToSetX, fltObjectToSetY, fltObjectToSetNewZ);
+            fltTerrainLengthToSetRight -= (fltObjectGap);
         }
     }
 
@@ -516,7 +516,7 @@ public partial class ApplicationManager : MonoBehaviour
         int intFreeObjectsNo = 0;
         float fltTerrainObjectLimitLeft = 0;
         float fltTerrainObjectLimitRight = 0;
-        float fltTerrainObjectLeft = 0;
+        float fltTerrainObjectX = 0;
         float fltTerrainObjectY = 0;
         float fltTerrainObjectTopZ = 0;
         float fltTerrainObjectGap = 0; //the gap between TerrainObjects which is related to fltTerrainObjectsGap variable
@@ -556,18 +556,18 @@ public partial class ApplicationManager : MonoBehaviour
                         int intTerrainObjectBoundary = UnityEngine.Random.Range(1, 30);
                         if (blnIsLeftLaneOrViceVersa == true)
                         {
-                            fltTerrainObjectLeft = -10 + intTerrainObjectBoundary / 10 - TerrainObjectsTemp.TerrainObject.renderer.bounds.size.x / 2;
+                            fltTerrainObjectX = -10 + intTerrainObjectBoundary / 10 - TerrainObjectsTemp.TerrainObject.renderer.bounds.size.x / 2;
                         }
                         else
                         {
-                            fltTerrainObjectLeft = 10 - intTerrainObjectBoundary / 10 + TerrainObjectsTemp.TerrainObject.renderer.bounds.size.x / 2;
+                            fltTerrainObjectX = 10 - intTerrainObjectBoundary / 10 + TerrainObjectsTemp.TerrainObject.renderer.bounds.size.x / 2;
                         }
                         fltTerrainObjectY = TerrainObjectsTemp.TerrainObject.transform.position.y;
                         fltTerrainObjectGap = TerrainObjectsTemp.TerrainObject.renderer.bounds.size.z + fltTerrainObjectsGap;
                         // The object sits half a slot above the top edge, so its slot starts
                         // exactly at the edge and it scrolls into view from there.
                         fltTerrainObjectTopZ = fltRoadTopEdge + fltTerrainObjectGap / 2;
-                        TerrainObjectsTemp.TerrainObject.transform.position = new Vector3(fltTerrainObjectLeft, fltTerrainObjectY, fltTerrainObjectTopZ);
+                        TerrainObjectsTemp.TerrainObject.transform.position = new Vector3(fltTerrainObjectX, fltTerrainObjectY, fltTerrainObjectTopZ);
                         blnIsFilled = true;
                         return blnIsFilled;
                     }
@@ -578,16 +578,16 @@ public partial class ApplicationManager : MonoBehaviour
                             int intTerrainObjectBoundary = UnityEngine.Random.Range(1, 30);
                             if (blnIsLeftLaneOrViceVersa == true)
                             {
-                                fltTerrainObjectLeft = -10 + intTerrainObjectBoundary / 10 - TerrainObjectsTemp.TerrainObject.renderer.bounds.size.x / 2;
+                                fltTerrainObjectX = -10 + intTerrainObjectBoundary / 10 - TerrainObjectsTemp.TerrainObject.renderer.bounds.size.x / 2;
                             }
                             else
                             {
-                                fltTerrainObjectLeft = 10 - intTerrainObjectBoundary / 10 + TerrainObjectsTemp.TerrainObject.renderer.bounds.size.x / 2;
+                                fltTerrainObjectX = 10 - intTerrainObjectBoundary / 10 + TerrainObjectsTemp.TerrainObject.renderer.bounds.size.x / 2;
                             }
                             fltTerrainObjectY = TerrainObjectsTemp.TerrainObject.transform.position.y;
                             fltTerrainObjectGap = TerrainObjectsTemp.TerrainObject.renderer.bounds.size.z + fltTerrainObjectsGap;
                             fltTerrainObjectTopZ = fltRoadTopEdge + fltTerrainObjectGap / 2;
-                            TerrainObjectsTemp.TerrainObject.transform.position = new Vector3(fltTerrainObjectLeft, fltTerrainObjectY, fltTerrainObjectTopZ);
+                            TerrainObjectsTemp.TerrainObject.transform.position = new Vector3(fltTerrainObjectX, fltTerrainObjectY, fltTerrainObjectTopZ);
                             blnIsFilled = true;
                             return blnIsFilled;
                         }
@@ -697,10 +697,10 @@ public partial class ApplicationManager : MonoBehaviour
             gobtrc2.transform.position = new Vector3(gobtrc2.transform.position.x, gobtrc2.transform.position.y, 36);
         }
 
-        string strLaneCoinNameTemp;
+        string strLaneObjectNameTemp;
         string strLaneHazardNameTemp;
 
-        strLaneCoinNameTemp = string.Empty;
+        strLaneObjectNameTemp = string.Empty;
         strLaneHazardNameTemp = string.Empty;
         //Show or hide coins that belong to the new track
         for (int i = 2; i < 4; i++)
@@ -708,17 +708,17 @@ public partial class ApplicationManager : MonoBehaviour
             // GameObject.Find relies on these exact scene names, such as Track1Lane2Coin3. A
             // renamed or inactive object makes Find return null and the next access throw. Coins
             // exist only in lanes 2 and 3, numbered 1..8.
-            strLaneCoinNameTemp = strTrackNo + "Lane" + i.ToString() + "Coin";
+            strLaneObjectNameTemp = strTrackNo + "Lane" + i.ToString() + "Coin";
             for (int j = 1; j < 9; j++)
             {
                 // Range(1, 5) yields 1..4, so each coin is shown with chance 1/4.
                 if (UnityEngine.Random.Range(1, 5) == 1)
                 {
-                    GameObject.Find(strLaneCoinNameTemp + j.ToString()).transform.renderer.enabled = true;
+                    GameObject.Find(strLaneObjectNameTemp + j.ToString()).transform.renderer.enabled = true;
                 }
                 else
                 {
-                    GameObject.Find(strLaneCoinNameTemp + j.ToString()).transform.renderer.enabled = false;
+                    GameObject.Find(strLaneObjectNameTemp + j.ToString()).transform.renderer.enabled = false;
                 }
             }
         }
@@ -843,8 +843,8 @@ public partial class ApplicationManager : MonoBehaviour
                 }
             }
             //Show or hide Vehicles 
-            strLaneCoinNameTemp = strTrackNo + "Lane" + i.ToString() + "Vehicle1";
-            gobVehicleTemp = GameObject.Find(strLaneCoinNameTemp);
+            strLaneObjectNameTemp = strTrackNo + "Lane" + i.ToString() + "Vehicle1";
+            gobVehicleTemp = GameObject.Find(strLaneObjectNameTemp);
 
             if (UnityEngine.Random.Range(1, 3) == 1)  //Direction of Vehicle 
             {
