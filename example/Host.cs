@@ -215,65 +215,64 @@ public static class Host
     /// </summary>
     public static void Execute(string strLine)
     {
-        string[] a = strLine.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-        Func<int, float> F = i => float.Parse(a[i], CultureInfo.InvariantCulture);
-        switch (a[0])
+        string[] strWords = strLine.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+        Func<int, float> Argument = i => float.Parse(strWords[i], CultureInfo.InvariantCulture);
+        switch (strWords[0])
         {
             case "wait":
-                Run(F(1));
+                Run(Argument(1));
                 break;
             case "key":
-                Input.keys.Add(a[1]);
-                Input.keysDown.Add(a[1]);
-                Run(F(2));
-                Input.keys.Remove(a[1]);
-                Input.keysUp.Add(a[1]);
+                Input.keys.Add(strWords[1]);
+                Input.keysDown.Add(strWords[1]);
+                Run(Argument(2));
+                Input.keys.Remove(strWords[1]);
+                Input.keysUp.Add(strWords[1]);
                 Frame();
                 break;
             case "tilt":
-                Input.acceleration = new Vector3(F(1), 0, 0);
-                Run(F(2));
+                Input.acceleration = new Vector3(Argument(1), 0, 0);
+                Run(Argument(2));
                 Input.acceleration = new Vector3();
                 break;
             case "click":
-                Input.mousePosition = new Vector3(F(1), F(2), 0);
+                Input.mousePosition = new Vector3(Argument(1), Argument(2), 0);
                 Input.mouseButtonsDown.Add(0);
                 Frame();
                 break;
             case "swipe":
-                Input.touches = new[] { Finger(0, F(1), F(2), TouchPhase.Began, 1) };
+                Input.touches = new[] { Finger(0, Argument(1), Argument(2), TouchPhase.Began, 1) };
                 Frame();
-                Input.touches = new[] { Finger(0, F(1), F(2), TouchPhase.Stationary, 1) };
-                Run(a.Length > 5 ? F(5) : 0.1f);
-                Input.touches = new[] { Finger(0, F(3), F(4), TouchPhase.Ended, 1) };
+                Input.touches = new[] { Finger(0, Argument(1), Argument(2), TouchPhase.Stationary, 1) };
+                Run(strWords.Length > 5 ? Argument(5) : 0.1f);
+                Input.touches = new[] { Finger(0, Argument(3), Argument(4), TouchPhase.Ended, 1) };
                 Frame();
                 Input.touches = new Touch[0];
                 break;
             case "touches":
                 // N fingers held for one frame; the third at height Y with TAPS taps.
-                Input.touches = Enumerable.Range(0, int.Parse(a[1])).Select(i => Finger(i, 40 + 80 * i, i == 2 ? F(2) : 100, TouchPhase.Stationary, i == 2 ? int.Parse(a[3]) : 1)).ToArray();
+                Input.touches = Enumerable.Range(0, int.Parse(strWords[1])).Select(i => Finger(i, 40 + 80 * i, i == 2 ? Argument(2) : 100, TouchPhase.Stationary, i == 2 ? int.Parse(strWords[3]) : 1)).ToArray();
                 Frame();
                 Input.touches = new Touch[0];
                 break;
             case "set":
-                FieldInfo objField = typeof(ApplicationManager).GetField(a[1], BindingFlags.Instance | BindingFlags.Public);
+                FieldInfo objField = typeof(ApplicationManager).GetField(strWords[1], BindingFlags.Instance | BindingFlags.Public);
                 if (objField == null)
                 {
-                    Console.WriteLine("no public setting " + a[1]);
+                    Console.WriteLine("no public setting " + strWords[1]);
                     break;
                 }
-                objField.SetValue(manager, Convert.ChangeType(a[2], objField.FieldType, CultureInfo.InvariantCulture));
+                objField.SetValue(manager, Convert.ChangeType(strWords[2], objField.FieldType, CultureInfo.InvariantCulture));
                 break;
             default:
-                Console.WriteLine("unknown command " + a[0]);
+                Console.WriteLine("unknown command " + strWords[0]);
                 break;
         }
     }
 
     public static string Status()
     {
-        ApplicationManager m = manager;
-        string strVehicle = m.gobVehicle ? FormattableString.Invariant($"{m.gobVehicle.transform.position.x:0.00},{m.gobVehicle.transform.position.y:0.00}") : "-";
-        return FormattableString.Invariant($"game {m.intGameState} race {ApplicationManager.intRaceState} speed {m.fltSpeed:0.0} vehicle {strVehicle} distance {m.intDistance} time {m.fltTime:0.0} fuel {m.intFuel} ammo {m.intAmmo} shield {m.intShield} nitro {m.fltNitroTimer:0.0} friend {ApplicationManager.blnFriendIsActive} heli {m.gobhlcp.transform.position.y:0.00} | {string.Join(" | ", GUI.labels)}");
+        string strVehicle = manager.gobVehicle ? FormattableString.Invariant($"{manager.gobVehicle.transform.position.x:0.00},{manager.gobVehicle.transform.position.y:0.00}") : "-";
+        return FormattableString.Invariant($"game {manager.intGameState} race {ApplicationManager.intRaceState} speed {manager.fltSpeed:0.0} vehicle {strVehicle} distance {manager.intDistance} time {manager.fltTime:0.0} fuel {manager.intFuel} ammo {manager.intAmmo} shield {manager.intShield} nitro {manager.fltNitroTimer:0.0} friend {ApplicationManager.blnFriendIsActive} heli {manager.gobhlcp.transform.position.y:0.00} | {string.Join(" | ", GUI.labels)}");
     }
 }
