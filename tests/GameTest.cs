@@ -9,7 +9,7 @@ using Xunit;
 
 public abstract class GameTest : IDisposable
 {
-    protected readonly ApplicationManager m;
+    protected readonly ApplicationManager manager;
     protected readonly StringWriter log = new StringWriter();
 
     protected GameTest()
@@ -17,7 +17,7 @@ public abstract class GameTest : IDisposable
         Dispose();
         Console.SetOut(log);
         UnityEngine.Random.seed = 7;
-        m = Host.Build();
+        manager = Host.Build();
     }
 
     /// <summary>
@@ -50,6 +50,6 @@ public abstract class GameTest : IDisposable
 
     protected object Call(string strMethod, params object[] objArgs)
     {
-        return typeof(ApplicationManager).GetMethod(strMethod, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(m, objArgs);
+        return typeof(ApplicationManager).GetMethod(strMethod, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(manager, objArgs);
     }
 }
