@@ -332,22 +332,22 @@ public partial class ApplicationManager : MonoBehaviour
     /// <summary>
     /// Tracks other than 2, 3 and 4 use the highway set.
     /// </summary>
-    private ApplicationManager.clsTerrainObjects[] GetSelectedTerrainObjects()
+    private clsTerrainObjects[] GetSelectedTerrainObjects()
     {
-        ApplicationManager.clsTerrainObjects[] SelectedTerrainObjects = TerrainObjectsHighway;
+        clsTerrainObjects[] SelectedTerrainObjectsTemp = TerrainObjectsHighway;
         if (intTrack == 2)
         {
-            SelectedTerrainObjects = TerrainObjectsDesert;
+            SelectedTerrainObjectsTemp = TerrainObjectsDesert;
         }
         else if (intTrack == 3)
         {
-            SelectedTerrainObjects = TerrainObjectsJungle;
+            SelectedTerrainObjectsTemp = TerrainObjectsJungle;
         }
         else if (intTrack == 4)
         {
-            SelectedTerrainObjects = TerrainObjectsCity;
+            SelectedTerrainObjectsTemp = TerrainObjectsCity;
         }
-        return SelectedTerrainObjects;
+        return SelectedTerrainObjectsTemp;
     }
 
     /// <summary>
@@ -356,22 +356,22 @@ public partial class ApplicationManager : MonoBehaviour
     /// </summary>
     private void MoveAllTerrainObjectsOutOfTerrain()
     {
-        foreach (ApplicationManager.clsTerrainObjects TerrainObjectsTemp in TerrainObjectsHighway)
+        foreach (clsTerrainObjects TerrainObjectsTemp in TerrainObjectsHighway)
         {
             TerrainObjectsTemp.TerrainObject.transform.Translate(Vector3.left * 100);
         }
 
-        foreach (ApplicationManager.clsTerrainObjects TerrainObjectsTemp in TerrainObjectsDesert)
+        foreach (clsTerrainObjects TerrainObjectsTemp in TerrainObjectsDesert)
         {
             TerrainObjectsTemp.TerrainObject.transform.Translate(Vector3.left * 100);
         }
 
-        foreach (ApplicationManager.clsTerrainObjects TerrainObjectsTemp in TerrainObjectsJungle)
+        foreach (clsTerrainObjects TerrainObjectsTemp in TerrainObjectsJungle)
         {
             TerrainObjectsTemp.TerrainObject.transform.Translate(Vector3.left * 100);
         }
 
-        foreach (ApplicationManager.clsTerrainObjects TerrainObjectsTemp in TerrainObjectsCity)
+        foreach (clsTerrainObjects TerrainObjectsTemp in TerrainObjectsCity)
         {
             TerrainObjectsTemp.TerrainObject.transform.Translate(Vector3.left * 100);
         }
@@ -461,7 +461,7 @@ public partial class ApplicationManager : MonoBehaviour
 
         // Every object of the selected set is scrolled by the same amount, including those parked
         // out of the bands.
-        foreach (ApplicationManager.clsTerrainObjects TerrainObjectsTemp in SelectedTerrainObjects)
+        foreach (clsTerrainObjects TerrainObjectsTemp in SelectedTerrainObjects)
         {
             TerrainObjectsTemp.TerrainObject.transform.position = new Vector3(TerrainObjectsTemp.TerrainObject.transform.position.x, TerrainObjectsTemp.TerrainObject.transform.position.y, TerrainObjectsTemp.TerrainObject.transform.position.z - fltTransform);
             // An object is recycled only once its whole depth (centre plus half its z size) has
@@ -485,7 +485,7 @@ public partial class ApplicationManager : MonoBehaviour
         float fltTerrainObjectLimitRight = 0;
         float fltTerrainObjectPosZ = 0;
 
-        foreach (ApplicationManager.clsTerrainObjects TerrainObjectsTemp in SelectedTerrainObjects)
+        foreach (clsTerrainObjects TerrainObjectsTemp in SelectedTerrainObjects)
         {
             fltTerrainObjectLimitLeft = TerrainObjectsTemp.TerrainObject.transform.position.x + TerrainObjectsTemp.TerrainObject.renderer.bounds.size.x / 2;
             fltTerrainObjectLimitRight = TerrainObjectsTemp.TerrainObject.transform.position.x - TerrainObjectsTemp.TerrainObject.renderer.bounds.size.x / 2;
@@ -520,7 +520,7 @@ public partial class ApplicationManager : MonoBehaviour
         float fltTerrainObjectY = 0;
         float fltTerrainObjectTopZ = 0;
         float fltTerrainObjectGap = 0; //the gap between TerrainObjects which is related to fltTerrainObjectsGap variable
-        foreach (ApplicationManager.clsTerrainObjects TerrainObjectsTemp in SelectedTerrainObjects)
+        foreach (clsTerrainObjects TerrainObjectsTemp in SelectedTerrainObjects)
         {
             fltTerrainObjectLimitLeft = TerrainObjectsTemp.TerrainObject.transform.position.x + TerrainObjectsTemp.TerrainObject.renderer.bounds.size.x / 2;
             fltTerrainObjectLimitRight = TerrainObjectsTemp.TerrainObject.transform.position.x - TerrainObjectsTemp.TerrainObject.renderer.bounds.size.x / 2;
@@ -540,7 +540,7 @@ public partial class ApplicationManager : MonoBehaviour
         int intFreeObject = 0;
         if (intFreeObjectsNo > 0)
         {
-            foreach (ApplicationManager.clsTerrainObjects TerrainObjectsTemp in SelectedTerrainObjects)
+            foreach (clsTerrainObjects TerrainObjectsTemp in SelectedTerrainObjects)
             {
                 fltTerrainObjectLimitLeft = TerrainObjectsTemp.TerrainObject.transform.position.x + TerrainObjectsTemp.TerrainObject.renderer.bounds.size.x / 2;
                 fltTerrainObjectLimitRight = TerrainObjectsTemp.TerrainObject.transform.position.x - TerrainObjectsTemp.TerrainObject.renderer.bounds.size.x / 2;
