@@ -258,7 +258,7 @@ public partial class ApplicationManager : MonoBehaviour
                 FillTerrainObjectsForFirstTime();
                 SetTrack(1, false, false, false, false);
                 SetTrack(2, true, true, false, false);
-                // Track 1 starts under the vehicle, track 2 right behind it.
+                // Track 1 starts under the vehicle, track 2 right after it.
                 gobtrc1.transform.position = new Vector3(gobtrc1.transform.position.x, gobtrc1.transform.position.y, -36);
                 ApplyTextureByTag("Exhaust", RaceExhaust);
                 #endregion
